@@ -1,0 +1,4 @@
+public class GuideMgr : Singleton<GuideMgr>
+{
+    public bool IsGuideing;
+}

@@ -1,0 +1,4 @@
+public class UserData
+{
+    public uint UserID;
+}

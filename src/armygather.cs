@@ -1,0 +1,4 @@
+public class armygather : Singleton<armygather>
+{
+    public bool p_TrainIngIscomplete;
+}
