@@ -64,7 +64,7 @@ public class flagPointTouch : MonoBehaviour {
             // The state map must be reset before the request goes out, because the response only
             // sets cities to true and never back to false.
             reserveServiceMgr.Instance.SetCallupingState();
-            reserveServiceMgr.Instance.s2c_get_ReserveService_request();
+            reserveServiceMgr.Instance.c2s_get_ReserveService_request();
 
 
         }

@@ -73,7 +73,7 @@ public class reserveServiceMgr : MonoBehaviour
         Log.E("通过方式2打开UI_ReserveService！！！！！！！！！！！！！");
         UIMgr.Instance.Open(EUIPage.UI_ReserveService, null);
         reserveServiceMgr.Instance.SetCallupingState();
-        reserveServiceMgr.Instance.s2c_get_ReserveService_request();
+        reserveServiceMgr.Instance.c2s_get_ReserveService_request();
     }
 
 
@@ -289,10 +289,9 @@ public class reserveServiceMgr : MonoBehaviour
 
 
     /// <summary>
-    /// Despite the s2c prefix, this sends the client request. Its reply then chains into the
-    /// all-city army request.
+    /// Its reply then chains into the all-city army request.
     /// </summary>
-    public void s2c_get_ReserveService_request()
+    public void c2s_get_ReserveService_request()
     {
 
         byte[] msg = null;
@@ -300,13 +299,13 @@ public class reserveServiceMgr : MonoBehaviour
 
         _info.user_id = DataMgr.Instance.UserData.UserID;
         msg = Serialize.GetProtocolBuffer(_info);
-        NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_GET_RESERVESERVICE_REQUEST, msg, c2s_get_ReserveService_response);
+        NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_GET_RESERVESERVICE_REQUEST, msg, s2c_get_ReserveService_response);
 
 
     }
 
 
-    void c2s_get_ReserveService_response(byte[] msg)
+    void s2c_get_ReserveService_response(byte[] msg)
     {
         s2c_get_ReserveService_response res = Serialize.Gamelogic_Deserialize<s2c_get_ReserveService_response>(msg);
 
@@ -353,7 +352,7 @@ public class reserveServiceMgr : MonoBehaviour
     /// The list is copied into the request message, so clearing it afterwards does not change what
     /// was sent.
     /// </summary>
-    public void s2c_callup_request(int cityID, List<army_num_info> ReserveService_list)
+    public void c2s_callup_request(int cityID, List<army_num_info> ReserveService_list)
     {
 
         byte[] msg = null;
@@ -364,14 +363,14 @@ public class reserveServiceMgr : MonoBehaviour
 
         msg = Serialize.GetProtocolBuffer(_info);
 
-        NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_CALLUP_REQUEST, msg, c2s_callup_response);
+        NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_CALLUP_REQUEST, msg, s2c_callup_response);
         Debug.LogError("请求征召！");
 
 
 
     }
 
-    void c2s_callup_response(byte[] msg)
+    void s2c_callup_response(byte[] msg)
     {
         s2c_callup_response res = Serialize.Gamelogic_Deserialize<s2c_callup_response>(msg);
 

@@ -17,7 +17,7 @@ public class ReserveTests
         Assert.Equal(new uint[] { 501, 502 }, DataMgr.Instance.CastlesInfo.Select(castle => castle.GUID));
         Assert.Equal(12, ResourceMgr.Instance.Dic_TexTure.Count);
         Assert.Equal(Scene_Type.Scene_City, SceneMgr.Instance.Cur_Scene);
-        reserveServiceMgr.Instance.s2c_get_ReserveService_request();
+        reserveServiceMgr.Instance.c2s_get_ReserveService_request();
         Assert.Equal(500u, reserveServiceMgr.Instance.ReserveServiceAllNum);
     }
 
@@ -86,12 +86,12 @@ public class ReserveTests
         DataMgr.Instance.CityTimeQueue.Clear();
         UIMgr.Instance.Close(EUIPage.UI_Dialog);
 
-        rs.s2c_callup_request(502, new List<army_num_info> { new army_num_info { config_id = 1001, all_count = 150 } });
+        rs.c2s_callup_request(502, new List<army_num_info> { new army_num_info { config_id = 1001, all_count = 150 } });
         Assert.Equal("The call-up passes the city's limit", UIMgr.Instance.PageData[EUIPage.UI_Dialog]);
         Assert.Equal(500u, rs.ReserveServiceAllNum);
         Assert.False(rs.IsCalluping_State_Group[502]);
 
-        rs.s2c_callup_request(502, new List<army_num_info> { new army_num_info { config_id = 1001, all_count = 50 } });
+        rs.c2s_callup_request(502, new List<army_num_info> { new army_num_info { config_id = 1001, all_count = 50 } });
         EventSysteam.callup_response -= listener;
         BarInfo timer = DataMgr.Instance.CityTimeQueue.Single();
         Assert.Equal(TimeQueueType.Recruit_Army, timer.Type);
