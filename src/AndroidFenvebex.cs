@@ -75,10 +75,8 @@ public class AndroidFenvebex: FenvebexBase
     
     public override void ShowHelpShiftFAQ(Dictionary<FenvebexHelpMeta, string> metas, List<FenvebexHelpTag> tags)
     {
-        var metaStr = GetStringBuilder(metas);
-        var tagStr = GetStringBuilder(tags);
-		var meta = metaStr.ToString();
-		var tag = tagStr.ToString();
+		var meta = GetStringBuilder(metas).ToString();
+		var tag = GetStringBuilder(tags).ToString();
 		Log.D("meta:"+meta);
         Log.D("tag:"+tag);
         CallMethod("ShowHelpShiftFAQ", meta, tag);

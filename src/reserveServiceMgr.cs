@@ -196,11 +196,10 @@ public class reserveServiceMgr : MonoBehaviour
 
     public void c2s_get_AllCity_army_trap_data_request()
     {
-        byte[] msg = null;
         c2s_get_AllCity_army_trap_data_request _info = new c2s_get_AllCity_army_trap_data_request();
 
         _info.user_id = DataMgr.Instance.UserData.UserID;
-        msg = Serialize.GetProtocolBuffer(_info);
+        byte[] msg = Serialize.GetProtocolBuffer(_info);
         NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_AllCity_army_request, msg, s2c_get_AllCity_army_trap_data_response);
 
 
@@ -294,11 +293,10 @@ public class reserveServiceMgr : MonoBehaviour
     public void c2s_get_ReserveService_request()
     {
 
-        byte[] msg = null;
         c2s_get_ReserveService_request _info = new c2s_get_ReserveService_request();
 
         _info.user_id = DataMgr.Instance.UserData.UserID;
-        msg = Serialize.GetProtocolBuffer(_info);
+        byte[] msg = Serialize.GetProtocolBuffer(_info);
         NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_GET_RESERVESERVICE_REQUEST, msg, s2c_get_ReserveService_response);
 
 
@@ -355,13 +353,12 @@ public class reserveServiceMgr : MonoBehaviour
     public void c2s_callup_request(int cityID, List<army_num_info> ReserveService_list)
     {
 
-        byte[] msg = null;
         c2s_callup_request _info = new c2s_callup_request();
 
         _info.city_id = cityID;
         _info.reserveservice_list.AddRange(ReserveService_list);
 
-        msg = Serialize.GetProtocolBuffer(_info);
+        byte[] msg = Serialize.GetProtocolBuffer(_info);
 
         NetMgr.Instance.SendMessageToGameSvr(EType.EMSG_C2S_CALLUP_REQUEST, msg, s2c_callup_response);
         Debug.LogError("请求征召！");
