@@ -31,14 +31,14 @@ public class ResourceMgr : MonoBehaviour {
 
         AssetsMgr.Instance.GetAsset(onLoadFlagRes, "TextureA.ab", AssetNames);
     }
-    void onLoadFlagRes(List<Texture2D> gos) {
-        if (gos.Count < 1) {
+    void onLoadFlagRes(List<Texture2D> textures) {
+        if (textures.Count < 1) {
             return;
         }
-        for (int i = 0; i < gos.Count; i++) {
+        for (int i = 0; i < textures.Count; i++) {
             // Add throws on a name that is already present, so calling LoadFlagAssets twice fails
             // here.
-            Dic_TexTure.Add(gos[i].name, gos[i]);
+            Dic_TexTure.Add(textures[i].name, textures[i]);
         }
     }
 
